@@ -110,6 +110,7 @@ public class UnityCallSDK : MonoBehaviour
         // again.
         gameObject.name = "UnityCallSDK";
         StartAndroidInit();
+        StartADsTimer();
     }
 
     void StartAndroidInit()
@@ -417,8 +418,8 @@ public class UnityCallSDK : MonoBehaviour
     // 8秒定时器
     public void StartTimeEight()
     {
-        Thread thread = new Thread(new ThreadStart(ThreadTimeEight));
-        thread.Start();
+        threadEight = new Thread(new ThreadStart(ThreadTimeEight));
+        threadEight.Start();
     }
 
     void ThreadTimeEight()
