@@ -189,8 +189,10 @@ namespace UnityEngine
 
         private static void DestroyNow(Object obj)
         {
+            if (obj.destroyed)
+                return;
             GameObject go = obj as GameObject;
-            if (go == null)
+            if ((object)go == null)
             {
                 Component component = (Component)obj;
                 component.destroyed = true;
