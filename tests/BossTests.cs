@@ -201,7 +201,7 @@ public class BossTests : SceneTest
         Engine.Run(1);
         Assert.Equal(1, movement.transform.forward.x, 3);
         Assert.True(agent.isStopped);
-        Assert.Equal(Vector3.zero.z, movement.transform.position.z);
+        Assert.Equal(0, movement.transform.position.z);
     }
 
     [Fact]
