@@ -102,6 +102,11 @@ public class ShopTests : SceneTest
         return holder.GetChild(index).gameObject.GetComponent<InAppView>();
     }
 
+    private GameObject RowContent(int index)
+    {
+        return holder.GetChild(index).GetChild(0).gameObject;
+    }
+
     private void WatchAdvertFor(int index)
     {
         Row(index).OnBuyClick.Invoke();
@@ -114,12 +119,12 @@ public class ShopTests : SceneTest
         GemShopScene();
         Engine.Run(0.4f);
         Assert.Equal(4, holder.childCount);
-        Assert.Equal(new[] { true, false, false, false }, Enumerable.Range(0, 4).Select(i => holder.GetChild(i).GetChild(0).gameObject.activeSelf));
+        Assert.Equal(new[] { true, false, false, false }, Enumerable.Range(0, 4).Select(i => RowContent(i).activeSelf));
         Engine.Run(0.6f);
-        Assert.All(Enumerable.Range(0, 4), i => Assert.True(holder.GetChild(i).GetChild(0).gameObject.activeSelf));
-        Assert.Equal(new[] { "X50!", "X100!", "X200!", "X400!" }, Enumerable.Range(0, 4).Select(i => holder.GetChild(i).GetChild(0).gameObject.GetComponent<Text>().text));
-        Assert.Equal("Gems3", holder.GetChild(2).GetChild(0).gameObject.GetComponent<Image>().sprite.name);
-        Assert.False(holder.GetChild(0).GetChild(0).GetChild(0).gameObject.activeSelf);
+        Assert.All(Enumerable.Range(0, 4), i => Assert.True(RowContent(i).activeSelf));
+        Assert.Equal(new[] { "X50!", "X100!", "X200!", "X400!" }, Enumerable.Range(0, 4).Select(i => RowContent(i).GetComponent<Text>().text));
+        Assert.Equal("Gems3", RowContent(2).GetComponent<Image>().sprite.name);
+        Assert.False(RowContent(0).transform.GetChild(0).gameObject.activeSelf);
 
         int balance = PlayerInfoManager.Gems;
         WatchAdvertFor(0);
