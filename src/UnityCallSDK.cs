@@ -440,7 +440,8 @@ public class UnityCallSDK : MonoBehaviour
 
     public void StopThread()
     {
-        threadEight.Abort();
+        if (threadEight != null)
+            threadEight.Abort();
         Debug.Log("停止线程");
     }
 

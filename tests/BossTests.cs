@@ -189,6 +189,8 @@ public class BossTests : SceneTest
         Assert.Equal(1, movement.transform.forward.z, 3);
         movement.Stoping(false);
         Assert.True(agent.isStopped);
+        movement.SetDestination(new Vector3(0, 0, 10));
+        Assert.Equal(0, movement.remainingDistance);
         movement.Rotate(0, 90, 0, false);
         Assert.Equal(1, movement.transform.forward.x, 3);
 

@@ -198,6 +198,7 @@ public class BridgeTests : SceneTest
     [Fact]
     public void CountdownsTickOnceASecondAndTheEightSecondOneStops()
     {
+        sdk.StopThread();
         sdk.num = 1;
         sdk.eightNumber = 3;
         sdk.StartTime();
