@@ -113,7 +113,7 @@ namespace Game.Shop
                     vipLow = true;
                     // VipLevelImages is indexed by the required VIP level. It needs a sprite for
                     // every level an item can require, or this throws.
-                    m_VipLevelImage.sprite = VipLevelImages[(int)item.ShopVariables.VipLvl];
+                    m_VipLevelImage.sprite = VipLevelImages[item.ShopVariables.VipLvl];
                     m_VIPObject.SetActive(true);
                 }
                 else

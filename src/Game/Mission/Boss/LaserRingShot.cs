@@ -36,7 +36,7 @@ namespace Game.Mission.Boss
             // this object fires one volley at most.
             while (manager != null && countShot > 0)
             {
-                ShotWeapon shoot = Instantiate(m_ShotPrefab, manager.m_StateController.eyes.position, Quaternion.identity) as ShotWeapon;
+                ShotWeapon shoot = Instantiate(m_ShotPrefab, manager.m_StateController.eyes.position, Quaternion.identity);
                 shoot.Init(damageMul, manager);
                 countShot--;
                 yield return new WaitForSeconds(0.5f);
