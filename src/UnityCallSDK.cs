@@ -821,8 +821,7 @@ public class UnityCallSDK : MonoBehaviour
                 message = string.Empty;
             }
             Debug.Log("SDKCallU3D.strs[0]:" + strs[0]);
-            string _tag = strs[0];
-            switch (_tag)
+            switch (strs[0])
             {
                 /*安卓广告回调*/
                 case "106":

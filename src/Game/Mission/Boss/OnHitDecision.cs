@@ -19,8 +19,7 @@ namespace Game.Mission.Boss
         /// </summary>
         private bool TakedDamage(StateController controller)
         {
-            var condition = Time.time - controller.m_HitEntity.m_LastHitTime < TimeInterval && controller.m_HitEntity.LastDamegeRecived() > InitialDamageRecived;
-            return condition;
+            return Time.time - controller.m_HitEntity.m_LastHitTime < TimeInterval && controller.m_HitEntity.LastDamegeRecived() > InitialDamageRecived;
         }
     }
 }
