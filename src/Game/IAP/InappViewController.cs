@@ -109,19 +109,19 @@ namespace Game.IAP
                     switch (inapp.Item)
                     {
 
-                        case global::Game.IAP.IAPController.Item.NoAds:
+                        case IAPController.Item.NoAds:
                             break;
-                        case global::Game.IAP.IAPController.Item.Money100:
+                        case IAPController.Item.Money100:
                             break;
-                        case global::Game.IAP.IAPController.Item.Money200:
+                        case IAPController.Item.Money200:
                             break;
-                        case global::Game.IAP.IAPController.Item.Gems1:
+                        case IAPController.Item.Gems1:
                             UnityCallSDK.Instance.UniversalAds("51", () =>
                                     {
                                         IAPController.Buy(inapp.Item);
                                     });
                             break;
-                        case global::Game.IAP.IAPController.Item.Gems2:
+                        case IAPController.Item.Gems2:
                             UnityCallSDK.Instance.UniversalAds("52", () =>
                             {
                                  {
@@ -148,7 +148,7 @@ namespace Game.IAP
                                 }
                             });
                             break;
-                        case global::Game.IAP.IAPController.Item.Gems3:
+                        case IAPController.Item.Gems3:
                             UnityCallSDK.Instance.UniversalAds("53", () =>
                             {
                                  {
@@ -167,7 +167,7 @@ namespace Game.IAP
                                 }
                             });
                             break;
-                        case global::Game.IAP.IAPController.Item.Gems4:
+                        case IAPController.Item.Gems4:
                             UnityCallSDK.Instance.UniversalAds("54", () =>
                             {
                                 {

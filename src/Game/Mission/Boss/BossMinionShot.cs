@@ -15,7 +15,7 @@ namespace Game.Mission.Boss
         [SerializeField]
         private NavMeshAgent m_NavMeshAgent; 
         private float timer;
-        public Game.Character.CharacterController.DamageType dmgType;
+        public DamageType dmgType;
         public float m_Damage = 300f;
         public float m_MaxLifeTime = 15f;
         private bool active;
@@ -98,7 +98,7 @@ namespace Game.Mission.Boss
         private void CheckCollision()
         {
             if (Vector3.Distance(PlayerInteractionsManager.Instance.GetPlayerPosition(), transform.position) < m_ExplosionRadius) { 
-                Game.Character.CharacterController.PlayerManager.Instance.PlayerAsTarget.OnHit(dmgType, null, m_Damage, PlayerInteractionsManager.Instance.GetPlayerPosition(), Vector3.zero, 0f );
+                PlayerManager.Instance.PlayerAsTarget.OnHit(dmgType, null, m_Damage, PlayerInteractionsManager.Instance.GetPlayerPosition(), Vector3.zero, 0f );
             }
         }
         /// <summary>
