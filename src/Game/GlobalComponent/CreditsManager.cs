@@ -28,18 +28,18 @@ namespace Game.GlobalComponent
 
             for (var i = 0; i < cachedCounter; i++)
             {
-                var e = m_StationList[i];
+                var station = m_StationList[i];
 
                 // Stations without clips get no header.
-                if (e.AudioClips.Length > 0)
+                if (station.AudioClips.Length > 0)
                 {
                     // Headers and tracks share one parent and are added in order, so each
                     // station's tracks follow its header.
                     var primitive = Instantiate(this.m_StationViewObject, this.m_Content);
-                    primitive.SetIcon(e.LogoSprite);
-                    primitive.SetLabel(e.Name.ToUpper());
+                    primitive.SetIcon(station.LogoSprite);
+                    primitive.SetLabel(station.Name.ToUpper());
 
-                    foreach (var track in e.AudioClips)
+                    foreach (var track in station.AudioClips)
                     {
                         var t = Instantiate(this.m_TrackViewObject, this.m_Content);
                         // The file name is the default label; the switch replaces it only for

@@ -85,10 +85,10 @@ namespace Game.IAP
                 InAppView view = Instantiate(m_ViewObject, m_RecordsHolder);
 
                 // Example: GemValue 50 gives "X50!".
-                string m_GemBonus = "X" + inapp.GemValue + "!";
-                m_GemBonus = m_GemBonus.ToUpper();
+                string gemBonus = "X" + inapp.GemValue + "!";
+                gemBonus = gemBonus.ToUpper();
 
-                view.SetCount(m_GemBonus);
+                view.SetCount(gemBonus);
                 view.SetIcon(inapp.Icon);
 
                 string price = IAPController.Items[inapp.Item].FormattedPrice;

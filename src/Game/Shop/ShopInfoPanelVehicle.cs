@@ -80,9 +80,9 @@ namespace Game.Shop
             base.ShowInfo(incItem);
             // For an item that is not a vehicle, only the base info changes. The bars, their
             // targets and the icon keep the previous item's values.
-            GameItemVehicle check = incItem as GameItemVehicle;
+            GameItemVehicle vehicle = incItem as GameItemVehicle;
 
-            if (check == null)
+            if (vehicle == null)
             {
                 Debug.LogWarning("Пытался показать инфо оружия для неизвестного типа предмета.");
                 return;
@@ -94,12 +94,12 @@ namespace Game.Shop
             m_MaxSpeedSlider.maxValue = GameItemVehicle.maxSpeed;
             // Only the target is set here. Update slides the bar from its current value, so
             // switching vehicles animates the change instead of jumping.
-            speed = check.Speed;
+            speed = vehicle.Speed;
            
 
             m_AccelerationSlider.minValue = 0;
             m_AccelerationSlider.maxValue = GameItemVehicle.maxAcceleration;
-            acceleration = check.Accelation;
+            acceleration = vehicle.Accelation;
 
 
             m_Icon.sprite = incItem.ShopVariables.ItemIcon;

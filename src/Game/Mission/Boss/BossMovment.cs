@@ -26,7 +26,7 @@ namespace Game.Mission.Boss
         /// Skipped when the boss is dead. With actionControl set, it is also skipped while the
         /// animation controller blocks actions.
         /// </summary>
-        internal void Rotate(float v1, float v2, float v3,bool actionControl = true)
+        internal void Rotate(float xAngle, float yAngle, float zAngle,bool actionControl = true)
         {
             if (m_BossAnimationController.m_Die)
                 return;
@@ -37,7 +37,7 @@ namespace Game.Mission.Boss
                     return;
             }
 
-            transform.Rotate(v1, v2, v3);
+            transform.Rotate(xAngle, yAngle, zAngle);
         }
 
         /// <summary>
@@ -70,9 +70,9 @@ namespace Game.Mission.Boss
                 m_NavMeshAgent.SetDestination(position);
         }
 
-        internal void SetActiveAgent(bool v)
+        internal void SetActiveAgent(bool active)
         {
-            m_NavMeshAgent.enabled = v;
+            m_NavMeshAgent.enabled = active;
         }
 
         // Update is called once per frame
